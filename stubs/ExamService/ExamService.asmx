@@ -20,16 +20,18 @@ public class ExamService : WebService
 {
     static readonly XmlSerializer Xml = new XmlSerializer(typeof(Db));
 
-    T Use<T>(Func<Db, T> job)
+    T Use<T>(Func<Db, T> job, bool save = false)
     {
         lock (Xml)
         {
             var path = Server.MapPath("~/App_Data/exam.xml");
             var db = File.Exists(path) ? (Db)Xml.Deserialize(new StringReader(File.ReadAllText(path))) : new Db();
             var result = job(db);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (var file = File.Create(path))
-                Xml.Serialize(file, db);
+            if (save)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (var file = File.Create(path)) Xml.Serialize(file, db);
+            }
             return result;
         }
     }
@@ -47,11 +49,11 @@ public class ExamService : WebService
 
     [WebMethod] public Student[] GetAllStudents() { return Use(db => db.Students.ToArray()); }
     [WebMethod] public Student GetStudent(string id) { return Use(db => db.Students.Find(s => s.Key == id)); }
-    [WebMethod] public bool SaveStudent(Student student) { return Use(db => { Put(db.Students, student, s => s.Key); return true; }); }
-    [WebMethod] public bool DeleteStudent(string id) { return Use(db => db.Students.RemoveAll(s => s.Key == id) > 0); }
+    [WebMethod] public bool SaveStudent(Student student) { return Use(db => { Put(db.Students, student, s => s.Key); return true; }, true); }
+    [WebMethod] public bool DeleteStudent(string id) { return Use(db => db.Students.RemoveAll(s => s.Key == id) > 0, true); }
     [WebMethod] public Test[] GetAllTests() { return Use(db => db.Tests.Select(t => t.Test).ToArray()); }
     [WebMethod] public TestData GetTestData(string id) { return Use(db => db.Tests.Find(t => t.Test.Key == id)); }
-    [WebMethod] public bool DeleteTest(string id) { return Use(db => db.Tests.RemoveAll(t => t.Test.Key == id) > 0); }
+    [WebMethod] public bool DeleteTest(string id) { return Use(db => db.Tests.RemoveAll(t => t.Test.Key == id) > 0, true); }
 
     [WebMethod]
     public StudentTestRuns[] GetStudentTestRuns(string id)
@@ -68,6 +70,6 @@ public class ExamService : WebService
             question.Key = New(question.Key);
             question.Options.ForEach(o => o.Key = New(o.Key));
         }
-        return Use(db => { Put(db.Tests, new TestData { Test = test, Questions = questions }, t => t.Test.Key); return true; });
+        return Use(db => { Put(db.Tests, new TestData { Test = test, Questions = questions }, t => t.Test.Key); return true; }, true);
     }
 }
