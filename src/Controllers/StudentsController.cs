@@ -64,6 +64,7 @@ namespace Admin.Controllers
             return View(student);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(string id)
         {
             bool success, updated;

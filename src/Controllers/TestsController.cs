@@ -87,6 +87,7 @@ namespace Admin.Controllers
             return false;
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(string id)
         {
             bool success, updated;
