@@ -34,7 +34,7 @@ namespace Admin.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Create(TestData testData)
         {
-            var success = SaveStudent(testData);
+            var success = SaveTest(testData);
 
             var result = new ResultModel
             {
@@ -54,7 +54,7 @@ namespace Admin.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Edit(TestData testData)
         {
-            var success = SaveStudent(testData);
+            var success = SaveTest(testData);
 
             var result = new ResultModel
             {
@@ -64,7 +64,7 @@ namespace Admin.Controllers
             return View("Result", result);
         }
 
-        private bool SaveStudent(TestData testData)
+        private bool SaveTest(TestData testData)
         {
 
             if (testData.Questions != null)
